@@ -66,8 +66,9 @@ namespace Landfall.TABS
             for (int i = 0; i < 8; i++)
             {
                 GameObject unitBase = new GameObject("Unit Base " + i);
-                unitBase.AddComponent<Unit>().data.head = new GameObject("Head");
-                unitBase.GetComponent<Unit>().data.head.transform.position = new Vector3(0f, 1.8f, 0f);
+                Unit unit = unitBase.AddComponent<Unit>();
+                unit.data.head = new GameObject("Head");
+                unit.data.head.transform.position = new Vector3(0f, 1.8f, 0f);
                 content.UnitBases.Add(unitBase);
             }
             // Unit base 6 is the Snake's, which dies after some seconds.
