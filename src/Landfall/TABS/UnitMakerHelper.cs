@@ -115,7 +115,7 @@ namespace Landfall.TABS
             }
             if (unit.Entity.Name == "Peasant")
             {
-                slaveGuid = unit.Entity.GUID;
+                peasantGuid = unit.Entity.GUID;
                 unit.forceCost = 20;
                 unit.walkBackwardsWhenInRange = false;
                 unit.m_props = null;
@@ -864,7 +864,7 @@ namespace Landfall.TABS
             }
             if (database.GetUnitByGUID(new Guid(parentId)).Entity.Name == "Peasant Barracks")
             {
-                return database.GetUnitByGUID(slaveGuid);
+                return database.GetUnitByGUID(peasantGuid);
             }
             return unit;
         }
@@ -877,6 +877,6 @@ namespace Landfall.TABS
             }
         }
 
-        private static System.Guid slaveGuid;
+        private static Guid peasantGuid;
     }
 }
