@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 
@@ -640,7 +639,6 @@ namespace Landfall.TABS
                 weapon.transform.localScale /= 1.5f;
                 weapon.GetComponent<Weapon>().internalCooldown = 0.5f;
                 weapon.GetComponent<Weapon>().maxRange *= 1f;
-                weapon.GetComponent<Weapon>().attackEffects = weapon.GetComponents<AttackEffect>();
                 weapon.GetComponent<Weapon>().attackEffects = weapon.GetComponents<AttackEffect>();
             }
             if (unit.Entity.Name == "Peasant King")
